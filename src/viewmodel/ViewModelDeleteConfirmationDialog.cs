@@ -1,0 +1,12 @@
+namespace NexusUeDesktop.viewmodel
+{
+    /// <summary>
+    /// Has only an empty constructor and holds no state.
+    /// </summary>
+    class ViewModelDeleteConfirmationDialog
+    {
+        public ViewModelDeleteConfirmationDialog()
+        {
+        }
+    }
+}
