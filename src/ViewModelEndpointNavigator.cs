@@ -124,6 +124,11 @@ namespace NexusUeDesktop
             endpointDialog.ShowDialog();
         }
 
+        public void OnViewEndpointClicked(string endpointId)
+        {
+            endpointProvider.SelectEndpoint(endpointId);
+        }
+
         public void OnViewAboutClicked()
         {
             mainform.ShowAboutInfo();

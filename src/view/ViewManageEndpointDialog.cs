@@ -43,6 +43,19 @@ namespace NexusUeDesktop.view
 			NocEndpointProvider.GetInstance().Initialize();
 		}
 
+		/// <summary>
+		/// Application.Run shows the form even when loading the endpoints already sent it to the
+		/// tray, so it is hidden again once shown.
+		/// </summary>
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			if (!ShowInTaskbar)
+			{
+				this.Visible = false;
+			}
+		}
+
 		public void BindViewModel(IViewModel vm)
 		{
 			((ViewModelManageEndpointDialog)vm).VMEventSource.Subscribe(new Action<IViewEvent>(OnVmEvent));
