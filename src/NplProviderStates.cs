@@ -102,13 +102,14 @@ namespace NexusUeDesktop
         public override void OnEngineStatesUpdate(CsSlimStatus status)
         {
             provider.BroadCastInnerConnectionEvent(new ConnectionStatusUpdateEvent(Endpoint, status));
-            if (status.isProhibited())
-            {
-                NocEndpointProvider.GetInstance().SetEndpointProhibited(Endpoint);
-            }
             if (status.isProhibited() || status.isResumeFailure() || status.isActivateFailure())
             {
+                // The failure goes first, so the views end on the disabled mark.
                 provider.BroadCastInnerConnectionEvent(new ConnectionFailedEvent(Endpoint, status.GetDetail()));
+                if (status.isProhibited())
+                {
+                    NocEndpointProvider.GetInstance().SetEndpointProhibited(Endpoint);
+                }
                 StopEngine(null);
             }
             else if (status.isUpAndRunning())
@@ -211,10 +212,6 @@ namespace NexusUeDesktop
             {
                 return;
             }
-            if (status.isProhibited())
-            {
-                NocEndpointProvider.GetInstance().SetEndpointProhibited(Endpoint);
-            }
             if (status.isStopping() || status.isStopped())
             {
                 provider.BroadCastInnerConnectionEvent(new ConnectionDroppedEvent(Endpoint));
@@ -222,6 +219,10 @@ namespace NexusUeDesktop
             else
             {
                 provider.BroadCastInnerConnectionEvent(new ConnectionFailedEvent(Endpoint, status.GetDetail()));
+            }
+            if (status.isProhibited())
+            {
+                NocEndpointProvider.GetInstance().SetEndpointProhibited(Endpoint);
             }
             StopVpn(new NplEngineOperation(NplOperationType.ConnectionLost));
         }

@@ -152,17 +152,6 @@ namespace NexusUeDesktop.Tests
             return text;
         }
 
-        public void CloseMessageBoxes()
-        {
-            Ui(() =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    box.Close();
-                }
-            });
-        }
-
         /// <summary>
         /// A click on a control that has no PerformClick, such as a picture button.
         /// </summary>

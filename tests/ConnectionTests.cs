@@ -72,10 +72,10 @@ namespace NexusUeDesktop.Tests
 
             app.Ui(() => app.TrayItem("gone").PerformClick());
 
-            app.WaitFor(() => !app.TrayItem("gone").Enabled, "the endpoint to be disabled");
+            Assert.Equal("已删除", app.CloseMessageBox());
             app.WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
-            app.CloseMessageBoxes();
-            Assert.StartsWith("GONE(已禁用)", app.TrayText("gone"));
+            Assert.False(app.Ui(() => app.TrayItem("gone").Enabled));
+            Assert.Equal("GONE(已禁用)", app.TrayText("gone"));
             Assert.Equal("  GONE  (已禁用)", app.NavigatorText("gone"));
             var saved = app.Saved();
             Assert.True(saved.endpoints["gone"].disabled);
