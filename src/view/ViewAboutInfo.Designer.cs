@@ -89,13 +89,12 @@ namespace NexusUeDesktop.view
             // 
             // LinkHome
             // 
-            this.LinkHome.Location = new System.Drawing.Point(0, 330);
+            this.LinkHome.AutoSize = true;
+            this.LinkHome.Location = new System.Drawing.Point(190, 330);
             this.LinkHome.Name = "LinkHome";
-            this.LinkHome.Size = new System.Drawing.Size(538, 24);
             this.LinkHome.TabIndex = 1;
             this.LinkHome.TabStop = true;
             this.LinkHome.Text = "https://www.provider.example/";
-            this.LinkHome.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.LinkHome.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LinkHome_LinkClicked);
             // 
             // ViewAboutInfo

@@ -69,6 +69,7 @@ namespace NexusUeDesktop.view
                     entries.Remove(e.endpointId);
                     names.Remove(e.endpointId);
                     states.Remove(e.endpointId);
+                    this.Invalidate(true);
                 }
             }, false);
         }

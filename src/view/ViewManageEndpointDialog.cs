@@ -134,9 +134,9 @@ namespace NexusUeDesktop.view
 		/// </summary>
 		internal void Minimize()
 		{
-			this.Visible = false;
 			ShowInTaskbar = false;
 			WindowState = FormWindowState.Minimized;
+			this.Visible = false;
 		}
 
 		internal void DeleteConfirmed()
