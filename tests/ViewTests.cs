@@ -108,7 +108,7 @@ namespace NexusUeDesktop.Tests
             var onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
 
             app.Ui(() => onMouseDown.Invoke(app.Find<Control>(app.Find<Control>("DetailedEndpointInfoView"), "PanelTop"), new object[] { press }));
-            app.Ui(() => onMouseDown.Invoke(app.Find<Control>("PictureLogo"), new object[] { press }));
+            app.Ui(() => onMouseDown.Invoke(app.Find<Control>(app.Find<Control>("viewEndpointNavigator1"), "PictureLogo"), new object[] { press }));
         }
     }
 }
