@@ -46,6 +46,11 @@ namespace NexusUeDesktop
             provider.ChangeStateUnsafe(NplProviderStatesType.kVpnStopping, trigger);
         }
 
+        protected ConnectionFailedEvent VpnFailure(CsVpnCallbackParam param)
+        {
+            return new ConnectionFailedEvent(Endpoint, WinTunErrorCodeConventor.GetDeviceErrorStatusText((WinTunErrorCode)param.error_));
+        }
+
         protected static StringBuilder Text(string value)
         {
             return new StringBuilder(value);
@@ -181,8 +186,7 @@ namespace NexusUeDesktop
         {
             if (param.error_ != (int)WinTunErrorCode.WIN_TUN_NO_ERROR)
             {
-                provider.BroadCastInnerConnectionEvent(new ConnectionFailedEvent(Endpoint,
-                    WinTunErrorCodeConventor.GetDeviceErrorStatusText((WinTunErrorCode)param.error_)));
+                provider.BroadCastInnerConnectionEvent(VpnFailure(param));
                 StopEngine(new NplEngineOperation(NplOperationType.VpnStartFailed));
             }
             else if (param.state_ == (int)WinTunState.WIN_TUN_RUNNING)
@@ -234,8 +238,7 @@ namespace NexusUeDesktop
         {
             if (param.error_ != (int)WinTunErrorCode.WIN_TUN_NO_ERROR)
             {
-                provider.BroadCastInnerConnectionEvent(new ConnectionFailedEvent(Endpoint,
-                    WinTunErrorCodeConventor.GetDeviceErrorStatusText((WinTunErrorCode)param.error_)));
+                provider.BroadCastInnerConnectionEvent(VpnFailure(param));
             }
             else if (param.state_ == (int)WinTunState.WIN_TUN_STOPED)
             {
