@@ -76,6 +76,7 @@ namespace NexusUeDesktop
         private void StartUsedClient() {
             subject.OnNext(new SetGlobalOptionsEvent(this.config.forceRemoteDNS, this.config.proxySameSubnet, this.config.byPassQuicL1));
             subject.OnNext(new EndpointsLoadedEvent(config.activeEndpoint, config.endpoints));
+            SelectEndpoint(System.Linq.Enumerable.First(config.endpoints.Keys));
         }
 
         public System.IObservable<IEndpointEvent> eventSource

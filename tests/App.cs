@@ -15,10 +15,10 @@ namespace NexusUeDesktop.Tests
 {
     /// <summary>
     /// The program as Program.Main joins it: the main form runs its message loop on a thread of
-    /// its own, in a working folder that holds the engine stand-in's accounts and three stored
+    /// its own, in a working folder that holds the engine stand-in's accounts and four stored
     /// endpoints, "home" (the active one), "lab", "gone", whose account is no longer listed, and
-    /// "locked", whose record holds another database password. What the start showed is kept for
-    /// the start's own test.
+    /// "locked", whose record holds another database password. What the start showed, and the
+    /// page that the tray's restore then shows, is kept for the start's own test.
     /// </summary>
     public class App : IDisposable
     {
@@ -29,6 +29,7 @@ namespace NexusUeDesktop.Tests
         public readonly string[] ListedAtStart;
         public readonly bool HiddenAtStart;
         public readonly string ConnectedAtStart;
+        public readonly string DetailsShownOnRestore;
 
         public App()
         {
@@ -78,6 +79,8 @@ namespace NexusUeDesktop.Tests
             {
                 ConnectedAtStart = config.endpoints.Keys.FirstOrDefault(id => TrayText(id).EndsWith("(已连接)"));
             }
+            ShowMainFromTray();
+            DetailsShownOnRestore = Ui(() => Find<Control>("DetailedEndpointInfoView").Visible ? Find<TextBox>("TextBoxName").Text : null);
         }
 
         public T Ui<T>(Func<T> f) => (T)Form.Invoke(f);

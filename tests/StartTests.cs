@@ -18,6 +18,7 @@ namespace NexusUeDesktop.Tests
             Assert.Equal(new[] { "home", "lab", "gone", "locked" }, app.ListedAtStart);
             Assert.True(app.HiddenAtStart);
             Assert.Equal("home", app.ConnectedAtStart);
+            Assert.Equal("HOME", app.DetailsShownOnRestore);
         }
     }
 }

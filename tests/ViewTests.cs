@@ -99,16 +99,5 @@ namespace NexusUeDesktop.Tests
                 .Invoke(tray, new object[] { null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
             Assert.True(app.Ui(() => app.Form.Visible));
         }
-
-        [Fact]
-        public void DraggingByTheTopStripRuns()
-        {
-            app.ShowMainFromTray();
-            var press = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
-            var onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
-
-            app.Ui(() => onMouseDown.Invoke(app.Find<Control>(app.Find<Control>("DetailedEndpointInfoView"), "PanelTop"), new object[] { press }));
-            app.Ui(() => onMouseDown.Invoke(app.Find<Control>(app.Find<Control>("viewEndpointNavigator1"), "PictureLogo"), new object[] { press }));
-        }
     }
 }

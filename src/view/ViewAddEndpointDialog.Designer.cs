@@ -58,7 +58,6 @@ namespace NexusUeDesktop.view
             // TextBoxName
             // 
             this.TextBoxName.Location = new System.Drawing.Point(120, 26);
-            this.TextBoxName.MaxLength = 32;
             this.TextBoxName.Name = "TextBoxName";
             this.TextBoxName.Size = new System.Drawing.Size(230, 21);
             this.TextBoxName.TabIndex = 1;
@@ -74,7 +73,6 @@ namespace NexusUeDesktop.view
             // TextBoxEmail
             // 
             this.TextBoxEmail.Location = new System.Drawing.Point(120, 66);
-            this.TextBoxEmail.MaxLength = 128;
             this.TextBoxEmail.Name = "TextBoxEmail";
             this.TextBoxEmail.Size = new System.Drawing.Size(230, 21);
             this.TextBoxEmail.TabIndex = 2;
@@ -90,7 +88,6 @@ namespace NexusUeDesktop.view
             // TextBoxCode
             // 
             this.TextBoxCode.Location = new System.Drawing.Point(120, 106);
-            this.TextBoxCode.MaxLength = 128;
             this.TextBoxCode.Name = "TextBoxCode";
             this.TextBoxCode.Size = new System.Drawing.Size(230, 21);
             this.TextBoxCode.TabIndex = 3;

@@ -88,7 +88,6 @@ namespace NexusUeDesktop.view
             // TextBoxName
             // 
             this.TextBoxName.Location = new System.Drawing.Point(140, 108);
-            this.TextBoxName.MaxLength = 32;
             this.TextBoxName.Name = "TextBoxName";
             this.TextBoxName.Size = new System.Drawing.Size(240, 21);
             this.TextBoxName.TabIndex = 1;

@@ -150,10 +150,6 @@ namespace NexusUeDesktop.view
 
         private void AddEntry(string endpointId, EndpointDisplayInfo170726 cfg)
         {
-            if (entries.ContainsKey(endpointId))
-            {
-                return;
-            }
             Button entry = new Button();
             entry.Name = endpointId;
             entry.FlatStyle = FlatStyle.Flat;

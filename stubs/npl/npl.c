@@ -263,9 +263,6 @@ int InitEngine(void)
 SET_CALLBACK(AddEventCallback, event_cb, EventCallback, cb)
 SET_CALLBACK(AddStatusCallback, status_cb, StatusCallback, cb)
 SET_CALLBACK(AddVpnCallback, vpn_cb, VpnCallback, cb)
-SET_CALLBACK(RemoveEventCallback, event_cb, EventCallback, (event_cb == cb ? NULL : event_cb))
-SET_CALLBACK(RemoveStatusCallback, status_cb, StatusCallback, (status_cb == cb ? NULL : status_cb))
-SET_CALLBACK(RemoveVpnCallback, vpn_cb, VpnCallback, (vpn_cb == cb ? NULL : vpn_cb))
 
 void SetConfig(const SlimConfig *cfg)
 {
@@ -370,11 +367,6 @@ void SetPassword(const char *pass, int len)
         status(PROV_AUTHORIZED, L_RUNNING, 0, S_RUNNING);
     }
     pthread_mutex_unlock(&lock);
-}
-
-void StartTest(int packet_cnt)
-{
-    fprintf(stderr, "npl: StartTest %d\n", packet_cnt);
 }
 
 int StartVpn(void)
