@@ -52,6 +52,18 @@ namespace NexusUeDesktop.view
             form.Controls.Add(titleLabel);
         }
 
+        /// <summary>
+        /// Drags the form that holds the pressed control, as a press on a caption would.
+        /// </summary>
+        public static void DragForm(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                ViewManageEndpointDialog.ReleaseCapture();
+                ViewManageEndpointDialog.SendMessage(((Control)sender).FindForm().Handle, ViewManageEndpointDialog.WM_NCLBUTTONDOWN, ViewManageEndpointDialog.HT_CAPTION, 0);
+            }
+        }
+
         public static void ApplyCloseButtonBehavior(PictureBox picbtn)
         {
             // Each call adds another pair of handlers, so it should be applied only once per

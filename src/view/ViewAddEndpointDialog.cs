@@ -15,7 +15,7 @@ namespace NexusUeDesktop.view
         public ViewAddEndpointDialog()
         {
             InitializeComponent();
-            TitleBar.AddTitleBar(this, "添加接入点", () => Close(), new MouseEventHandler(Dialog_MouseDown));
+            TitleBar.AddTitleBar(this, "添加接入点", () => Close(), TitleBar.DragForm);
             FlatButtonBehavior.ApplyBlueBehavior(this.ButtonActivate);
         }
 
@@ -79,15 +79,6 @@ namespace NexusUeDesktop.view
         private void ViewAddEndpointDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
             vm.OnClose();
-        }
-
-        private void Dialog_MouseDown(object sender, MouseEventArgs e)
-        {
-            if (e.Button == MouseButtons.Left)
-            {
-                ViewManageEndpointDialog.ReleaseCapture();
-                ViewManageEndpointDialog.SendMessage(this.Handle, ViewManageEndpointDialog.WM_NCLBUTTONDOWN, ViewManageEndpointDialog.HT_CAPTION, 0);
-            }
         }
     }
 }

@@ -13,7 +13,7 @@ namespace NexusUeDesktop.view
         public ViewDeleteConfirmation()
         {
             InitializeComponent();
-            TitleBar.AddTitleBar(this, "删除接入点", () => vm.OnCancel(), new MouseEventHandler(Dialog_MouseDown));
+            TitleBar.AddTitleBar(this, "删除接入点", () => vm.OnCancel(), TitleBar.DragForm);
             FlatButtonBehavior.ApplyRedBehavir(this.ButtonOk);
             FlatButtonBehavior.ApplyBlueBehavior(this.ButtonCancel);
         }
@@ -37,15 +37,6 @@ namespace NexusUeDesktop.view
         private void ButtonCancel_Click(object sender, System.EventArgs e)
         {
             vm.OnCancel();
-        }
-
-        private void Dialog_MouseDown(object sender, MouseEventArgs e)
-        {
-            if (e.Button == MouseButtons.Left)
-            {
-                ViewManageEndpointDialog.ReleaseCapture();
-                ViewManageEndpointDialog.SendMessage(this.Handle, ViewManageEndpointDialog.WM_NCLBUTTONDOWN, ViewManageEndpointDialog.HT_CAPTION, 0);
-            }
         }
     }
 }
