@@ -181,7 +181,7 @@ namespace NexusUeDesktop.view
         {
             this.RunTask(() =>
             {
-                if (endpointId != null && entries.ContainsKey(endpointId) && !disabled.Contains(endpointId))
+                if (endpointId != null && !disabled.Contains(endpointId))
                 {
                     SetState(endpointId, state);
                 }

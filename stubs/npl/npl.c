@@ -70,7 +70,7 @@ static VpnCallback vpn_cb;
 
 static SlimConfig config;
 static int state = S_STOPPED, provision = 0, vpn_running;
-static int remote_dns, proxy_subnet, bypass;
+static int bypass;
 static uint32_t running_host_id, pending_host_id;
 static char record_email[256], record_password[256], provision_email[256];
 
@@ -258,11 +258,11 @@ int InitEngine(void)
     return 1;
 }
 
-#define SET_CALLBACK(name, var, type, value) \
-    void name(type cb) { pthread_mutex_lock(&lock); fprintf(stderr, "npl: " #name "\n"); var = value; pthread_mutex_unlock(&lock); }
-SET_CALLBACK(AddEventCallback, event_cb, EventCallback, cb)
-SET_CALLBACK(AddStatusCallback, status_cb, StatusCallback, cb)
-SET_CALLBACK(AddVpnCallback, vpn_cb, VpnCallback, cb)
+#define SET_CALLBACK(name, var, type) \
+    void name(type cb) { pthread_mutex_lock(&lock); fprintf(stderr, "npl: " #name "\n"); var = cb; pthread_mutex_unlock(&lock); }
+SET_CALLBACK(AddEventCallback, event_cb, EventCallback)
+SET_CALLBACK(AddStatusCallback, status_cb, StatusCallback)
+SET_CALLBACK(AddVpnCallback, vpn_cb, VpnCallback)
 
 void SetConfig(const SlimConfig *cfg)
 {
@@ -407,7 +407,6 @@ void ToggleRemoteDNS(int enabled)
 {
     pthread_mutex_lock(&lock);
     fprintf(stderr, "npl: ToggleRemoteDNS %d\n", enabled);
-    remote_dns = enabled;
     pthread_mutex_unlock(&lock);
 }
 
@@ -415,7 +414,6 @@ void ToggleProxyLocalSubnet(int enabled)
 {
     pthread_mutex_lock(&lock);
     fprintf(stderr, "npl: ToggleProxyLocalSubnet %d\n", enabled);
-    proxy_subnet = enabled;
     pthread_mutex_unlock(&lock);
 }
 
