@@ -196,13 +196,26 @@ namespace NexusUeDesktop.Tests
             WaitFor(() => TrayItem(endpointId).Text.Contains("(已连接"), endpointId + " connected");
         }
 
+        public void EnsureConnected(string endpointId)
+        {
+            if (!TrayText(endpointId).Contains("(已连接"))
+            {
+                ConnectFromTray(endpointId);
+            }
+        }
+
+        public void WaitForEngineStop()
+        {
+            WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
+        }
+
         public void DisconnectFromTray()
         {
             if (Ui(() => TrayMenuItem("MenuItemDisconnect").Enabled))
             {
                 Ui(() => TrayMenuItem("MenuItemDisconnect").PerformClick());
             }
-            WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
+            WaitForEngineStop();
         }
 
         public void Dispose()

@@ -16,21 +16,13 @@ namespace NexusUeDesktop.Tests
             this.app = app;
         }
 
-        private void EnsureConnected(string endpointId)
-        {
-            if (!app.TrayText(endpointId).Contains("(已连接"))
-            {
-                app.ConnectFromTray(endpointId);
-            }
-        }
-
         [Fact]
         public void DisconnectAndConnectAgain()
         {
-            EnsureConnected("home");
+            app.EnsureConnected("home");
 
             app.Ui(() => app.TrayItem("home").PerformClick());
-            app.WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the disconnect");
+            app.WaitForEngineStop();
             Assert.Equal("HOME", app.TrayText("home"));
             Assert.False(app.Ui(() => app.TrayItem("home").Checked || app.TrayMenuItem("MenuItemDisconnect").Enabled));
             Assert.Equal("  HOME", app.NavigatorText("home"));
@@ -43,7 +35,7 @@ namespace NexusUeDesktop.Tests
         [Fact]
         public void SwitchingStopsOneEndpointAndConnectsTheOther()
         {
-            EnsureConnected("home");
+            app.EnsureConnected("home");
 
             app.ConnectFromTray("lab");
 
@@ -62,18 +54,18 @@ namespace NexusUeDesktop.Tests
             Assert.Equal("网络接入失败: 解密数据库失败", app.CloseMessageBox());
             Assert.Equal("LOCKED(连接失败)", app.TrayText("locked"));
             Assert.Equal("  LOCKED  (连接失败)", app.NavigatorText("locked"));
-            app.WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
+            app.WaitForEngineStop();
         }
 
         [Fact]
         public void AnEndpointWhoseAccountWasRemovedIsDisabled()
         {
-            EnsureConnected("home");
+            app.EnsureConnected("home");
 
             app.Ui(() => app.TrayItem("gone").PerformClick());
 
             Assert.Equal("已删除", app.CloseMessageBox());
-            app.WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
+            app.WaitForEngineStop();
             Assert.False(app.Ui(() => app.TrayItem("gone").Enabled));
             Assert.Equal("GONE(已禁用)", app.TrayText("gone"));
             Assert.Equal("  GONE  (已禁用)", app.NavigatorText("gone"));
@@ -85,7 +77,7 @@ namespace NexusUeDesktop.Tests
         [Fact]
         public void AdvancedOptionsAreSavedAndTheBypassShowsOnTheConnectedEntry()
         {
-            EnsureConnected("home");
+            app.EnsureConnected("home");
 
             app.Ui(() => app.TrayMenuItem("MenuItemByPassQuicL1").PerformClick());
             app.WaitFor(() => app.TrayItem("home").Text == "HOME(已连接,直连)", "the bypass answer");

@@ -70,7 +70,7 @@ namespace NexusUeDesktop.Tests
             app.WaitFor(() => app.Find<Label>(dialog, "LabelStatus").Text == "激活失败: 激活授权失败", "the failure");
             Assert.True(app.Ui(() => app.Find<TextBox>(dialog, "TextBoxCode").Enabled && app.Find<Button>(dialog, "ButtonActivate").Enabled));
             Assert.Equal(before, app.Saved().endpoints.Count);
-            app.WaitFor(() => NocNplProvider.GetInstance().displayActiveEndpointId == null, "the engine to stop");
+            app.WaitForEngineStop();
             app.Ui(() => dialog.Close());
         }
 
@@ -112,10 +112,7 @@ namespace NexusUeDesktop.Tests
         [Fact]
         public void TheConnectedEndpointCannotBeDeleted()
         {
-            if (!app.TrayText("home").Contains("(已连接"))
-            {
-                app.ConnectFromTray("home");
-            }
+            app.EnsureConnected("home");
             app.ShowMainFromTray();
             app.Ui(() => app.Find<Button>("home").PerformClick());
 
