@@ -304,7 +304,15 @@ namespace NexusUeDesktop
                     {
                         if (versionConventors[version] != null)
                         {
-                            configConverted = versionConventors[version].ConvertVersion(configConverted);
+                            try
+                            {
+                                configConverted = versionConventors[version].ConvertVersion(configConverted);
+                            }
+                            catch
+                            {
+                                error_reason = "配置文件格式错误！";
+                                return false;
+                            }
                         }
                     }
                 }

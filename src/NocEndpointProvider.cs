@@ -22,8 +22,8 @@ namespace NexusUeDesktop
         }
 
         /// <summary>
-        /// A missing or unreadable file leaves config null and raises no events, so the other
-        /// members then fail on config until a later load.
+        /// A missing file starts an empty config; a file that is there but cannot be read is left
+        /// as it is and, like a damaged one, ends the process after the message below.
         /// </summary>
         private void LoadConfigFile() {
             string content = "";
@@ -31,14 +31,17 @@ namespace NexusUeDesktop
             {
                 content = System.IO.File.ReadAllText(System.Environment.CurrentDirectory + @"\config.cfg");
             }
-            catch (System.IO.IOException)
+            catch (System.IO.FileNotFoundException)
             {
                 System.Console.WriteLine("Config Not Exist");
-                // Creates an empty file so the next launch reads it; FileMode.Create truncates any
-                // file that is there.
+                // Creates the file with no endpoints; the toggles below write the config into it.
                 System.IO.FileStream fs = System.IO.File.Open(System.Environment.CurrentDirectory + @"\config.cfg", System.IO.FileMode.Create);
                 fs.Close();
-                return;
+                content = "{\"revision\":170818,\"endpoints\":{},\"endpointInfo\":{}}";
+            }
+            catch (System.IO.IOException)
+            {
+                // content stays empty, so the version check below gives its message.
             }
             string errorinfo = "";
             // Any parse failure ends the process after showing the message, so a damaged config

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using NexusUeDesktop.view;
@@ -72,6 +73,36 @@ namespace NexusUeDesktop.Tests
             Assert.Equal(before, app.Saved().endpoints.Count);
             app.WaitForEngineStop();
             app.Ui(() => dialog.Close());
+        }
+
+        [Fact]
+        public void NothingIsActivatedWhenTheDatabaseFolderCannotBeMade()
+        {
+            app.EnsureConnected("home");
+            string db = Path.Combine(app.Dir, "db");
+            Directory.Move(db, db + ".kept");
+            File.WriteAllText(db, "");
+            try
+            {
+                Form dialog = OpenAddDialog();
+                app.Post(() =>
+                {
+                    app.Find<TextBox>(dialog, "TextBoxName").Text = "NoFolder";
+                    app.Find<TextBox>(dialog, "TextBoxEmail").Text = App.Email;
+                    app.Find<TextBox>(dialog, "TextBoxCode").Text = App.Code;
+                    app.Find<Button>(dialog, "ButtonActivate").PerformClick();
+                });
+
+                Assert.Equal("创建文件夹./db失败！", app.CloseMessageBox());
+                Assert.Equal("home", app.Ui(() => NocNplProvider.GetInstance().displayActiveEndpointId));
+                Assert.True(app.Ui(() => app.Find<Button>(dialog, "ButtonActivate").Enabled));
+                app.Ui(() => dialog.Close());
+            }
+            finally
+            {
+                File.Delete(db);
+                Directory.Move(db + ".kept", db);
+            }
         }
 
         [Fact]

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace NexusUeDesktop.Tests
@@ -52,10 +55,34 @@ namespace NexusUeDesktop.Tests
         [InlineData("{\"endpoints\":{}}", "读取配置文件版本信息失败！")]
         [InlineData("{\"revision\":170001}", "配置文件版本信息无效，请更新程序版本！")]
         [InlineData("{\"revision\":170818,\"endpoints\":7}", "配置文件格式错误！")]
+        [InlineData("{\"revision\":170726,\"endpoints\":{}}", "配置文件格式错误！")]
         public void DamagedSettingsGiveTheirMessage(string content, string message)
         {
             Assert.False(Read(content, out _, out string error));
             Assert.Equal(message, error);
+        }
+
+        [Fact]
+        public void AMissingFileStartsWithNoEndpointsAndIsWritten()
+        {
+            string kept = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nexus-settings-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var provider = (NocEndpointProvider)Activator.CreateInstance(typeof(NocEndpointProvider), true);
+                var events = new List<EndpointEventType>();
+                provider.eventSource.Subscribe(e => events.Add(e.type));
+
+                provider.Initialize();
+
+                Assert.Equal(new[] { EndpointEventType.SetGlobalOptionsEvent, EndpointEventType.NoEndpointLoadedEvent }, events.ToArray());
+                Assert.True(Read(File.ReadAllText("config.cfg"), out var saved, out _));
+                Assert.Empty(saved.endpoints);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = kept;
+            }
         }
     }
 

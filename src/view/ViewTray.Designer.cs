@@ -111,7 +111,7 @@ namespace NexusUeDesktop.view
                     endpointItem.Checked = true;
                     this.TrayIcon.Icon = Icon.FromHandle(Properties.Resources.ic_logo_status_on.GetHicon());
                 } else
-                    this.TrayIcon.Icon = Icon.FromHandle(Properties.Resources.ic_logo_status_on.GetHicon());
+                    this.TrayIcon.Icon = Icon.FromHandle(Properties.Resources.ic_logo_status_off.GetHicon());
 
 
                 endpointItem.Size = new System.Drawing.Size(124, 22);

@@ -56,7 +56,10 @@ namespace NexusUeDesktop.viewmodel
             endpointId = Guid.NewGuid().ToString();
             displayName = endpointName;
             // Must run before ActivateEndpoint, which receives endpointInfo and its host name.
-            GenerateEndpointInfo(endpointName, email, activeCode);
+            if (!GenerateEndpointInfo(endpointName, email, activeCode))
+            {
+                return;
+            }
             provider.ActivateEndpoint(endpointInfo.host_name_, endpointInfo, email, activeCode);
         }
 
@@ -99,10 +102,10 @@ namespace NexusUeDesktop.viewmodel
         }
 
         /// <summary>
-        /// If the database folder cannot be created, a message is shown and endpointInfo keeps its
-        /// earlier values, yet activation still proceeds.
+        /// If the database folder cannot be created, a message is shown and false is returned, so
+        /// nothing is activated.
         /// </summary>
-        private void GenerateEndpointInfo(string endpointName, string email, string activateCode) {
+        private bool GenerateEndpointInfo(string endpointName, string email, string activateCode) {
             string db_path = "./db";
             if (!Directory.Exists(db_path))
             {
@@ -113,7 +116,7 @@ namespace NexusUeDesktop.viewmodel
                 catch
                 {
                     MessageBox.Show("创建文件夹" + db_path + "失败！");
-                    return;
+                    return false;
                 }
             }
             // The host name doubles as the endpoint id, tying provider events back to this dialog.
@@ -144,6 +147,7 @@ namespace NexusUeDesktop.viewmodel
             endpointInfo.stun_client_off_ = 0;
             // Two STUN hosts are given as one comma-separated string.
             endpointInfo.stun_server_host_ = "stun.ekiga.net, stun.voipbuster.com";
+            return true;
         }
 
         /// <summary>
