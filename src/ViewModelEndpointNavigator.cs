@@ -122,6 +122,7 @@ namespace NexusUeDesktop
             endpointDialog.SetVm(vm);
             // Modal, so the navigator waits until the add dialog closes.
             endpointDialog.ShowDialog();
+            endpointDialog.Dispose();
         }
 
         public void OnViewEndpointClicked(string endpointId)

@@ -78,8 +78,9 @@ namespace NexusUeDesktop.utils
         /// </summary>
         public static string GetDeviceManufacturer()
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem");
-            foreach (ManagementObject share in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem"))
+            using (ManagementObjectCollection results = searcher.Get())
+            foreach (ManagementObject share in results)
             {
                 return share["Manufacturer"].ToString();
             }
@@ -88,8 +89,9 @@ namespace NexusUeDesktop.utils
 
         public static string GetDeviceModel()
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem");
-            foreach (ManagementObject share in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem"))
+            using (ManagementObjectCollection results = searcher.Get())
+            foreach (ManagementObject share in results)
             {
                 return share["Model"].ToString();
             }
@@ -98,8 +100,9 @@ namespace NexusUeDesktop.utils
 
         public static string GetDeviceName()
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem");
-            foreach (ManagementObject share in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_ComputerSystem"))
+            using (ManagementObjectCollection results = searcher.Get())
+            foreach (ManagementObject share in results)
             {
                 return share["Name"].ToString();
             }
@@ -113,8 +116,9 @@ namespace NexusUeDesktop.utils
         public static string GetOSEditionAndVersion()
         {
             string edition = "Windows";
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem");
-            foreach (ManagementObject share in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem"))
+            using (ManagementObjectCollection results = searcher.Get())
+            foreach (ManagementObject share in results)
             {
                 edition = (string)share["Caption"];
                 break;

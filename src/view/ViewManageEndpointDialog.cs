@@ -152,6 +152,7 @@ namespace NexusUeDesktop.view
 			confirmationView.SetEndpointDisplayName(endpointName);
 			// Modal: this call blocks until the confirmation dialog is dismissed.
 			confirmationView.ShowDialog();
+			confirmationView.Dispose();
 		}
 
 		internal void Restore()

@@ -1,12 +1,14 @@
 // Stand-in for the WMI queries of System.Management, which Mono does not implement. It answers
 // the two classes the program asks for, Win32_ComputerSystem (Manufacturer, Model, Name) and
-// Win32_OperatingSystem (Caption), from this machine; "" where the machine does not tell.
+// Win32_OperatingSystem (Caption), from this machine; "" where the machine does not tell. It holds
+// no WMI handles, so its Dispose methods have nothing to release.
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string className;
 
@@ -22,7 +24,7 @@ namespace System.Management
         /// <summary>
         /// One object for a class this stand-in knows, none for any other.
         /// </summary>
-        public ManagementObject[] Get()
+        public ManagementObjectCollection Get()
         {
             var properties = new Dictionary<string, object>();
             switch (className.ToLowerInvariant())
@@ -36,9 +38,13 @@ namespace System.Management
                     properties["Caption"] = OsCaption();
                     break;
                 default:
-                    return new ManagementObject[0];
+                    return new ManagementObjectCollection(new ManagementObject[0]);
             }
-            return new[] { new ManagementObject(properties) };
+            return new ManagementObjectCollection(new[] { new ManagementObject(properties) });
+        }
+
+        public void Dispose()
+        {
         }
 
         private static string ReadLine(string path)
@@ -63,6 +69,25 @@ namespace System.Management
                 }
             }
             return "";
+        }
+    }
+
+    public class ManagementObjectCollection : IEnumerable, IDisposable
+    {
+        private readonly ManagementObject[] objects;
+
+        internal ManagementObjectCollection(ManagementObject[] objects)
+        {
+            this.objects = objects;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return objects.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
         }
     }
 
