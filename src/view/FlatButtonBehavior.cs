@@ -44,7 +44,7 @@ namespace NexusUeDesktop.view
             ApplyBehavior(btn, ColorPalette.DarkBlue, ColorPalette.DarkBlue, ColorPalette.White, ColorPalette.White, ColorPalette.DarkBlue);
         }
 
-        public static void ApplyRedBehavir(Button btn) {
+        public static void ApplyRedBehavior(Button btn) {
             ApplyBehavior(btn, ColorPalette.DarkRed, ColorPalette.DarkRed, ColorPalette.White, ColorPalette.White, ColorPalette.DarkRed);
         }
 

@@ -24,7 +24,7 @@ namespace NexusUeDesktop.view
             this.vm = vm;
         }
 
-        public void OnInputIlegay()
+        public void OnInputIllegal()
         {
             this.ButtonActivate.Enabled = false;
         }

@@ -14,7 +14,7 @@ namespace NexusUeDesktop.view
         {
             InitializeComponent();
             TitleBar.AddTitleBar(this, "删除接入点", () => vm.OnCancel(), TitleBar.DragForm);
-            FlatButtonBehavior.ApplyRedBehavir(this.ButtonOk);
+            FlatButtonBehavior.ApplyRedBehavior(this.ButtonOk);
             FlatButtonBehavior.ApplyBlueBehavior(this.ButtonCancel);
         }
 

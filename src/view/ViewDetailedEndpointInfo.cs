@@ -17,7 +17,7 @@ namespace NexusUeDesktop.view
             TitleBar.ApplyMinimizeButtonBehavior(this.PictureMinimize);
             TitleBar.ApplyCloseButtonBehavior(this.PictureClose);
             FlatButtonBehavior.ApplyBlueBehavior(this.ButtonSave);
-            FlatButtonBehavior.ApplyRedBehavir(this.ButtonDelete);
+            FlatButtonBehavior.ApplyRedBehavior(this.ButtonDelete);
         }
 
         public void SetVm(ViewModelDetailedEndpointInfo vm)

@@ -43,7 +43,7 @@ namespace NexusUeDesktop.viewmodel
         {
             if (endpointName.Trim().Equals("") || email.Trim().Equals("") || activeCode.Trim().Equals(""))
             {
-                view.OnInputIlegay();
+                view.OnInputIllegal();
                 return;
             }
             view.OnInputOk();
