@@ -354,38 +354,37 @@ namespace NexusUeDesktop
         }
 
         /// <summary>
-        /// These tests compare raw launch and provision status codes, so changing a code changes
-        /// which state each test reports.
+        /// Each test compares the raw launch and provision codes with the engine's enum values.
         /// </summary>
         public static bool isStopping(this CsSlimStatus status)
         {
-            return status.launch_status_ == 10;
+            return status.launch_status_ == (int)SlimDeviceLaunchStatus.Stopping;
         }
 
         public static bool isStopped(this CsSlimStatus status)
         {
-            return status.launch_status_ == 2;
+            return status.launch_status_ == (int)SlimDeviceLaunchStatus.Stoped;
         }
 
         public static bool isUpAndRunning(this CsSlimStatus status)
         {
             // Running needs all three fields together: provisioned, launched and no sub-status.
-            return status.provision_status_ == 2 && status.launch_status_ == 7 && status.launch_sub_status_ == 0;
+            return status.provision_status_ == (int)SlimDeviceProvisionStatus.Authorized && status.launch_status_ == (int)SlimDeviceLaunchStatus.Running && status.launch_sub_status_ == (int)SlimDeviceRunningStatus.Normal;
         }
 
         public static bool isActivateFailure(this CsSlimStatus status)
         {
-            return status.launch_status_ == 4;
+            return status.launch_status_ == (int)SlimDeviceLaunchStatus.Activate_Failure;
         }
 
         public static bool isResumeFailure(this CsSlimStatus status)
         {
-            return status.launch_status_ == 6;
+            return status.launch_status_ == (int)SlimDeviceLaunchStatus.Resume_Failure;
         }
 
         public static bool isProhibited(this CsSlimStatus status)
         {
-            return status.provision_status_ == 3;
+            return status.provision_status_ == (int)SlimDeviceProvisionStatus.HostProhibited;
         }
     }
 }

@@ -237,7 +237,7 @@ namespace NexusUeDesktop
         public void ToggleByPassQuicL1(bool enabled)
         {
             // Only turning bypass off sends an event right away; turning it on waits for the
-            // engine to confirm through event 20.
+            // engine to confirm through the bypass result.
             if (!enabled)
             {
                 lock (this.stateLock)
@@ -251,14 +251,14 @@ namespace NexusUeDesktop
             bool ret = false;
             switch (evt.event_)
             {
-                case 20:
+                case (int)SlimEvent.DeviceCommonIndication:
                     {
                         try
                         {
                             var info = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(evt.details);
-                            // Only type 2 counts as handled; bad JSON or missing fields fall into
+                            // Only the bypass result is handled; bad JSON or missing fields fall into
                             // the empty catch and go on to the current state.
-                            if (int.Parse(info["type"].ToString()) == 2)
+                            if (int.Parse(info["type"].ToString()) == (int)DeviceCommonIndicationSubType.L1ProtocolBypassResult)
                             {
                                 if (info["details"].ToString().Contains("bypass:1"))
                                 {
