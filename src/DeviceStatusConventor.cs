@@ -95,11 +95,9 @@ namespace NexusUeDesktop
         public static String GetDeviceProvisionStatusText(SlimDeviceProvisionStatus provision_status_)
         {
             String provision_status_text = "";
-            
-            var device_provision_status_ = provision_status_;
 
-            if(deviceProvisionStatus2text.ContainsKey(device_provision_status_))
-                provision_status_text = deviceProvisionStatus2text[device_provision_status_];
+            if(deviceProvisionStatus2text.ContainsKey(provision_status_))
+                provision_status_text = deviceProvisionStatus2text[provision_status_];
 
             return provision_status_text;
         }
@@ -107,73 +105,61 @@ namespace NexusUeDesktop
         public static String GetDeviceLaunchStatusText(SlimDeviceLaunchStatus launch_status_)
         {
             String launch_status_text = "";
-            
-            var device_launch_status_ = launch_status_;
 
-            if(deviceLaunchStatus2text.ContainsKey(device_launch_status_))
-                launch_status_text = deviceLaunchStatus2text[device_launch_status_];
+            if(deviceLaunchStatus2text.ContainsKey(launch_status_))
+                launch_status_text = deviceLaunchStatus2text[launch_status_];
 
             return launch_status_text;
         }
 
         public static String GetDeviceActivatingStatusText(SlimDeviceActivatingStatus activating_status_)
         {
-            String provision_status_text = "";
-            
-            var _activating_status_ = activating_status_;
+            String activating_status_text = "";
 
-            if (deviceActivatingStatus2text.ContainsKey(_activating_status_))
-                provision_status_text = deviceActivatingStatus2text[_activating_status_];
+            if (deviceActivatingStatus2text.ContainsKey(activating_status_))
+                activating_status_text = deviceActivatingStatus2text[activating_status_];
 
-            return provision_status_text;
+            return activating_status_text;
         }
 
         public static String GetDeviceResumingStatusText(SlimDeviceResumingStatus resuming_status_)
         {
             String resuming_status_text = "";
-            
-            var _resuming_status_ = resuming_status_;
 
-            if (deviceResumingStatus2text.ContainsKey(_resuming_status_))
-                resuming_status_text = deviceResumingStatus2text[_resuming_status_];
+            if (deviceResumingStatus2text.ContainsKey(resuming_status_))
+                resuming_status_text = deviceResumingStatus2text[resuming_status_];
 
             return resuming_status_text;
         }
 
         public static String GetDeviceRunningStatusText(SlimDeviceRunningStatus running_status_)
         {
-            String launch_status_text = "";
-            
-            var _running_status_ = running_status_;
+            String running_status_text = "";
 
-            if (deviceRunningStatus2text.ContainsKey(_running_status_))
-                launch_status_text = deviceRunningStatus2text[_running_status_];
+            if (deviceRunningStatus2text.ContainsKey(running_status_))
+                running_status_text = deviceRunningStatus2text[running_status_];
 
-            return launch_status_text;
+            return running_status_text;
         }
 
         public static String GetDeviceStoppingStatusText(SlimDeviceStoppingStatus stopping_status_)
         {
-            String provision_status_text = "";
-            
-            var _stopping_status_ = stopping_status_;
+            String stopping_status_text = "";
 
-            if (deviceStoppingStatus2text.ContainsKey(_stopping_status_))
-                provision_status_text = deviceStoppingStatus2text[_stopping_status_];
+            if (deviceStoppingStatus2text.ContainsKey(stopping_status_))
+                stopping_status_text = deviceStoppingStatus2text[stopping_status_];
 
-            return provision_status_text;
+            return stopping_status_text;
         }
 
         public static String GetDeviceErrorStatusText(SlimDeviceErrorStatus error_status_)
         {
-            String launch_status_text = "";
-            
-            var _error_status_ = error_status_;
+            String error_status_text = "";
 
-            if (deviceErrorStatus2text.ContainsKey(_error_status_))
-                launch_status_text = deviceErrorStatus2text[_error_status_];
+            if (deviceErrorStatus2text.ContainsKey(error_status_))
+                error_status_text = deviceErrorStatus2text[error_status_];
 
-            return launch_status_text;
+            return error_status_text;
         }
 
         /// <summary>
