@@ -162,8 +162,6 @@ namespace NexusUeDesktop
         /// </summary>
         public string ConvertVersion(string config_str)
         {
-            string config_converted = "";
-
             SlimConfigContainer170726 old_config = JsonConvert.DeserializeObject<SlimConfigContainer170726>(config_str);
 
             SlimConfigContainer170818 new_config = new SlimConfigContainer170818();
@@ -189,9 +187,7 @@ namespace NexusUeDesktop
                 }
             }
 
-            config_converted = JsonConvert.SerializeObject(new_config);
-
-            return config_converted;
+            return JsonConvert.SerializeObject(new_config);
         }
     }
 

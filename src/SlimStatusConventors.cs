@@ -17,8 +17,7 @@ namespace NexusUeDesktop
         public static string GetWinTunStateText(WinTunState tun_state)
         {
             string ret = "";
-            WinTunState key = tun_state;
-            if (winTunState2Text.ContainsKey(key)) ret = winTunState2Text[key];
+            if (winTunState2Text.ContainsKey(tun_state)) ret = winTunState2Text[tun_state];
             return ret;
         }
     }
@@ -55,8 +54,7 @@ namespace NexusUeDesktop
         public static string GetDeviceErrorStatusText(WinTunErrorCode error_status_)
         {
             string ret = "";
-            WinTunErrorCode key = error_status_;
-            if (winTunErrorCode2Text.ContainsKey(key)) ret = winTunErrorCode2Text[key];
+            if (winTunErrorCode2Text.ContainsKey(error_status_)) ret = winTunErrorCode2Text[error_status_];
             return ret;
         }
     }

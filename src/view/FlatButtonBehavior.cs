@@ -12,11 +12,8 @@ namespace NexusUeDesktop.view
         /// handlers.
         /// </summary>
         public static void ApplyBehavior(Button btn, Color BorderColor, Color ForeColor, Color ClickForeColor, Color BackColor, Color ClickBackColor) {
-            Color ForeC = ForeColor;
-            Color ClickForeC = ClickForeColor;
-
             btn.BackColor = BackColor;
-            btn.ForeColor = ForeC;
+            btn.ForeColor = ForeColor;
             btn.FlatAppearance.BorderColor = BorderColor;
             btn.FlatAppearance.CheckedBackColor = BackColor;
             btn.FlatAppearance.MouseOverBackColor = ClickBackColor;
@@ -24,18 +21,18 @@ namespace NexusUeDesktop.view
             // Press and hover both show the click colour; release and leave restore the normal
             // colour.
             btn.MouseDown += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                btn.ForeColor = ClickForeC;
+                btn.ForeColor = ClickForeColor;
             });
             btn.MouseUp += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                btn.ForeColor = ForeC;
+                btn.ForeColor = ForeColor;
             });
             btn.MouseEnter += new System.EventHandler((object sender, EventArgs e) =>
             {
-                btn.ForeColor = ClickForeC;
+                btn.ForeColor = ClickForeColor;
             });
             btn.MouseLeave += new System.EventHandler((object sender, EventArgs e) =>
             {
-                btn.ForeColor = ForeC;
+                btn.ForeColor = ForeColor;
             });
             btn.Refresh();
         }
@@ -53,58 +50,54 @@ namespace NexusUeDesktop.view
         /// turns white only when the pointer leaves.
         /// </summary>
         public static void ApplyNavigatorAboutBehavior(Button btn) {
-            Button nBtn;
-            nBtn = btn;
-            nBtn.BackColor = ColorPalette.DarkBlue;
-            nBtn.ForeColor = ColorPalette.White;
-            nBtn.FlatAppearance.BorderColor = ColorPalette.White;
-            nBtn.FlatAppearance.CheckedBackColor = ColorPalette.White;
-            nBtn.FlatAppearance.MouseOverBackColor = ColorPalette.White;
-            nBtn.FlatAppearance.MouseDownBackColor = ColorPalette.White;
-            nBtn.MouseDown += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                nBtn.ForeColor = ColorPalette.DarkBlue;
+            btn.BackColor = ColorPalette.DarkBlue;
+            btn.ForeColor = ColorPalette.White;
+            btn.FlatAppearance.BorderColor = ColorPalette.White;
+            btn.FlatAppearance.CheckedBackColor = ColorPalette.White;
+            btn.FlatAppearance.MouseOverBackColor = ColorPalette.White;
+            btn.FlatAppearance.MouseDownBackColor = ColorPalette.White;
+            btn.MouseDown += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
+                btn.ForeColor = ColorPalette.DarkBlue;
             });
-            nBtn.MouseUp += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                nBtn.ForeColor = ColorPalette.DarkBlue;
+            btn.MouseUp += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
+                btn.ForeColor = ColorPalette.DarkBlue;
             });
-            nBtn.MouseEnter += new System.EventHandler((object sender, EventArgs e) =>
+            btn.MouseEnter += new System.EventHandler((object sender, EventArgs e) =>
             {
-                nBtn.ForeColor = ColorPalette.DarkBlue;
+                btn.ForeColor = ColorPalette.DarkBlue;
             });
-            nBtn.MouseLeave += new System.EventHandler((object sender, EventArgs e) =>
+            btn.MouseLeave += new System.EventHandler((object sender, EventArgs e) =>
             {
-                nBtn.ForeColor = ColorPalette.White;
+                btn.ForeColor = ColorPalette.White;
             });
-            nBtn.Refresh();
+            btn.Refresh();
         }
 
         /// <summary>
         /// Same as the About button, except that releasing the mouse turns the text white again.
         /// </summary>
         public static void ApplyNavigatorAddBehavior(Button btn) {
-            Button nBtn;
-            nBtn = btn;
-            nBtn.BackColor = ColorPalette.DarkBlue;
-            nBtn.ForeColor = ColorPalette.White;
-            nBtn.FlatAppearance.BorderColor = ColorPalette.White;
-            nBtn.FlatAppearance.CheckedBackColor = ColorPalette.White;
-            nBtn.FlatAppearance.MouseOverBackColor = ColorPalette.White;
-            nBtn.FlatAppearance.MouseDownBackColor = ColorPalette.White;
-            nBtn.MouseDown += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                nBtn.ForeColor = ColorPalette.DarkBlue;
+            btn.BackColor = ColorPalette.DarkBlue;
+            btn.ForeColor = ColorPalette.White;
+            btn.FlatAppearance.BorderColor = ColorPalette.White;
+            btn.FlatAppearance.CheckedBackColor = ColorPalette.White;
+            btn.FlatAppearance.MouseOverBackColor = ColorPalette.White;
+            btn.FlatAppearance.MouseDownBackColor = ColorPalette.White;
+            btn.MouseDown += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
+                btn.ForeColor = ColorPalette.DarkBlue;
             });
-            nBtn.MouseUp += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
-                nBtn.ForeColor = ColorPalette.White;
+            btn.MouseUp += new System.Windows.Forms.MouseEventHandler((object sender, MouseEventArgs e) => {
+                btn.ForeColor = ColorPalette.White;
             });
-            nBtn.MouseEnter += new System.EventHandler((object sender, EventArgs e) =>
+            btn.MouseEnter += new System.EventHandler((object sender, EventArgs e) =>
             {
-                nBtn.ForeColor = ColorPalette.DarkBlue;
+                btn.ForeColor = ColorPalette.DarkBlue;
             });
-            nBtn.MouseLeave += new System.EventHandler((object sender, EventArgs e) =>
+            btn.MouseLeave += new System.EventHandler((object sender, EventArgs e) =>
             {
-                nBtn.ForeColor = ColorPalette.White;
+                btn.ForeColor = ColorPalette.White;
             });
-            nBtn.Refresh();
+            btn.Refresh();
         }
     }
 }

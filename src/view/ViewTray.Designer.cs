@@ -90,7 +90,7 @@ namespace NexusUeDesktop.view
             }
             else
             {
-                string endpointId = endpointItemsReversed[(ToolStripMenuItem)sender];
+                string endpointId = endpointItemsReversed[endpointItem];
                 vm.OnEndpointSelect(endpointId);
             }
 
