@@ -165,10 +165,7 @@ namespace NexusUeDesktop
             // Throws KeyNotFoundException for an unknown id, before anything is saved.
             string oldName = this.config.endpoints[endpointId].displayName;
 
-            EndpointDisplayInfo170726 new_info = config.endpoints[endpointId];
-            new_info.displayName = newName;
-
-            config.endpoints[endpointId] = new_info;
+            config.endpoints[endpointId].displayName = newName;
             StoreConfigToDisk();
             subject.OnNext(new EndpointUpdateEvent(endpointId, oldName, newName));
         }
